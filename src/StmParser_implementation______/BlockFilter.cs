@@ -1,0 +1,42 @@
+using PABCSystem;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using StmParser;
+
+using static ExprParser.ExprParser;
+
+namespace StmParser_implementation______
+{ 
+/// <summary>
+/// Decides whether a block is plain, meaning it was not seen as a jump target and does not end in a
+/// jump or call.
+/// </summary>
+public class BlockFilter
+{//POJO class generation... 
+public HashSet<StmBlock> prev_njbs; 
+///!Initializes class' fields
+#region POJO_arbitrary
+public void InitializeFilter()
+{ 
+}
+#endregion
+/// <summary>
+/// POJO class generation
+/// </summary>
+/// <returns>Created instance of BlockFilter</returns>
+public BlockFilter()
+{ 
+InitializeFilter(); 
+}
+#region ConstructorExtensions 
+public bool IsPlainBlock(StmBlock sb)
+      {
+          var holder_0 = sb; 
+          // Last() throws on a block with no statements. The non-short-circuit '|' evaluates both
+          // sides.
+          return !(prev_njbs.Contains(holder_0)|holder_0.stms.Last() is IJumpCallOper);
+      }
+#endregion
+}
+}
