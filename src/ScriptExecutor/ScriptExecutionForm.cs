@@ -201,7 +201,7 @@ namespace ScriptExecutor
 					frm.Config.OwnerForm.Text = "SAC: "+frm.Config.OwnerForm.Text.Split('\\').Last(); 
 				}
 				pause_thr = new Thread(frm.MonitorPauseKeys); 
-				Script.otp+= frm.AppendOutput; 
+				Script.OutputHandler+= frm.AppendOutput; 
 				Script.susp_called+= frm.UncheckRunning; 
 				Script.stoped+= Halt; 
 				// The script thread starts before the pause monitor, which may resume it.

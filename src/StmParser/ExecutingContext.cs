@@ -43,7 +43,7 @@ namespace StmParser
         {
             if (curr != null)
             {
-                curr.Execute(this);
+                curr.Execute?.Invoke(this);
                 curr = curr.next;
                 return true;
             }

@@ -56,3 +56,44 @@ namespace StmParser
         }
     }
 }
+
+namespace StmParser
+{
+    /// <summary>
+    /// The text of an expression's value, calculated each time the statement runs.
+    /// </summary>
+    public class DInputSValue : InputSValue
+    {
+        public ExprParser.IExpr Expression;
+
+        /// <summary>
+        /// The expression is bound to the block's variable names, as an assignment's is.
+        /// </summary>
+        public DInputSValue(string text, StmBlock sb)
+        {
+            Expression = ExprParser.OptExprWrapper.FromExpr(ExprParser.Expr.FromString(text), sb.NumVarNames, sb.StrVarNames, null);
+        }
+
+        public override Action<ExecutingContext> GetCalc() =>
+            context => res = StmBase.ObjToStr(Expression.Calc(context.NumVars, context.StrVars));
+    }
+
+    /// <summary>
+    /// The number an expression gives, calculated each time the statement runs.
+    /// </summary>
+    public class DInputNValue : InputValue
+    {
+        public double res;
+        public ExprParser.IExpr Expression;
+
+        public DInputNValue(string text, StmBlock sb)
+        {
+            Expression = ExprParser.OptExprWrapper.FromExpr(ExprParser.Expr.FromString(text), sb.NumVarNames, sb.StrVarNames, null);
+        }
+
+        public override object GetRes() => res;
+
+        public override Action<ExecutingContext> GetCalc() =>
+            context => res = (double)Expression.Calc(context.NumVars, context.StrVars);
+    }
+}

@@ -27,7 +27,7 @@ public void InitializeOutput()
 public OperOutput(StmBlock sb, string[] par) 
 { 
 InitializeOutput(); 
-if(par.Length < 2) throw new InsufficientOperParamCount(scr, 2, par);
+if(par.Length < 2) throw new InsufficientOperParamCount(sb, 2, par);
 // The second argument is parsed as a value expression bound to the block that holds this operator.
 OutputValue = new DInputSValue(par[1], sb); 
 } 
@@ -45,7 +45,7 @@ protected internal OperOutput()
 internal void Calc(ExecutingContext ec)
 {
 // The handler is read into a local first so the null check and the call see the same delegate.
-var so = ec.scr.otp;
+var so = ec.ParentScript.OutputHandler;
 if(so != null) so(OutputValue.res);
 }
 

@@ -9,7 +9,7 @@ namespace StmParser
 /// Stores a fresh random value into the named script variable when run. The second argument is the
 /// variable name; the first is not read here.
 /// </summary>
-public class OperRandom: OperStmBase, IJumpOper, IJumpCallOper
+public class OperRandom: OperStmBase
 {//POJO class generation... 
 public string vname; 
 /// <summary>
@@ -29,7 +29,7 @@ public void InitializeVariable()
 public OperRandom(StmBlock sb, string[] par) 
 { 
 InitializeVariable(); 
-if(par.Length < 2) throw new InsufficientOperParamCount(scr, 2, par);
+if(par.Length < 2) throw new InsufficientOperParamCount(sb, 2, par);
 vname = par[1]; 
 } 
 /// <summary>

@@ -35,5 +35,19 @@ namespace StmParser
             // An unknown operator name throws and reports the token as written.
             throw new UndefinedOperNameException(sb, par[0]);
         }
+
+        /// <summary>
+        /// The block of a label as operators write it: "#name" in this file, "file#name" or "file",
+        /// the file taken relative to this file's folder as !fref takes it.
+        /// </summary>
+        protected internal StmBlock FindBlock(string label)
+        {
+            var parts = label.Split(new char[] { '#' }, 2);
+            var file = parts[0] == "" ? ParentBlock.fname :
+                new System.IO.FileInfo(Script.CombinePaths(System.IO.Path.GetDirectoryName(ParentBlock.fname) + @"\", parts[0])).FullName;
+            if (!ParentScript.Blocks.TryGetValue(parts.Length > 1 ? file + "#" + parts[1] : file, out var res))
+                throw new LabelNotFoundException(ParentBlock, label);
+            return res;
+        }
     }
 }

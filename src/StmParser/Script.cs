@@ -13,7 +13,7 @@ namespace StmParser
     public class Script
     {
         /// <summary>
-        /// Blocks are looked up by the entry-point name passed to Execute.
+        /// Blocks are registered under their file's full name plus "#label".
         /// </summary>
         public Dictionary<string, StmBlock> Blocks;
         public string main_file_name;
@@ -39,6 +39,9 @@ namespace StmParser
             var newBlocks = new List<StmBlock>();
             loader.LoadedFiles = new HashSet<string>();
             var loadFile = new StmParser_implementation______.FileLoadAction(loader.LoadFile);
+            // The blocks that a load registers join newBlocks, to be scanned in the next pass.
+            var knownBlocks = new HashSet<StmBlock>();
+            loadFile += (sb, f) => newBlocks.AddRange(Blocks.Values.Where(knownBlocks.Add));
             // The main file is stored as a full path before loading.
             main_file_name = new System.IO.FileInfo(fname).FullName;
             loadFile(null, fname);
@@ -75,6 +78,7 @@ namespace StmParser
                             if (path.Contains("#"))
                                 path = path.Split(new char[] { '#' }, 2)[0];
                             loadFile(block, CombinePaths(dir, path));
+                            changed = true;
                         }
                         else allLiteral = false;
                     }
@@ -110,7 +114,7 @@ namespace StmParser
         public bool EndsWithoutJump(StmBlock a)
         {
             StmBlock b = a;
-            return !(b.Statements.Last() is IJumpCallOper);
+            return !(b.Statements.LastOrDefault() is IJumpCallOper);
         }
         /// <summary>
         /// Repeatedly appends the statements of fall-through target blocks to the blocks that reach
@@ -119,9 +123,9 @@ namespace StmParser
         public void Optimize(bool load_done)
         {
             var filter = new StmParser_implementation______.BlockFilter();
-            // The first round starts from every block whose last statement is not a jump or call,
-            // so every block must hold at least one statement.
-            var uncombined_njbs = Blocks.Values.Where(a => !(a.Statements.Last() is IJumpCallOper)).ToList();
+            // The first round starts from every block whose last statement is not a jump or call;
+            // an empty block ends in no jump.
+            var uncombined_njbs = Blocks.Values.Where(a => !(a.Statements.LastOrDefault() is IJumpCallOper)).ToList();
             filter.prev_njbs = new HashSet<StmBlock>();
             while (uncombined_njbs.Count > 0)
             {
@@ -131,7 +135,7 @@ namespace StmParser
                     {
                         // Only a block that ends without a jump or call and whose next is njb gets
                         // njb's statements appended.
-                        if (!(block.Statements.Last() is IJumpCallOper) && block.next == njb)
+                        if (!(block.Statements.LastOrDefault() is IJumpCallOper) && block.next == njb)
                             block.Statements.AddRange(njb.Statements);
                     }
                 }
@@ -142,11 +146,13 @@ namespace StmParser
 
         /// <summary>
         /// Runs with a call depth limit of 10000 and raises the stop callback once the context has
-        /// nothing left to run.
+        /// nothing left to run. The entry point's block is the main file's, at its "#label" part
+        /// if it has one.
         /// </summary>
         public void Execute(string entry_point)
         {
-            var context = new ExecutingContext(this, Blocks[entry_point], 10000);
+            var label = entry_point.Split(new char[] { '#' }, 2);
+            var context = new ExecutingContext(this, Blocks[main_file_name + (label.Length > 1 ? "#" + label[1] : "")], 10000);
             while (context.ExecuteNext())
             {
             }

@@ -62,9 +62,8 @@ namespace StmParser
                 }
                 else if (stm is DrctFRef drctFRef)
                 {
-                    foreach (var expr in drctFRef.exprs)
-                        foreach (var f in expr.GetFRefOptExprs())
-                            yield return f;
+                    foreach (var f in drctFRef.GetRefs())
+                        yield return f;
                 }
             }
         }

@@ -33,9 +33,9 @@ InitializeFilter();
 public bool IsPlainBlock(StmBlock sb)
       {
           var holder_0 = sb; 
-          // Last() throws on a block with no statements. The non-short-circuit '|' evaluates both
-          // sides.
-          return !(prev_njbs.Contains(holder_0)|holder_0.stms.Last() is IJumpCallOper);
+          // An empty block ends in no jump, so it is plain. The non-short-circuit '|' evaluates
+          // both sides.
+          return !(prev_njbs.Contains(holder_0)|holder_0.Statements.LastOrDefault() is IJumpCallOper);
       }
 #endregion
 }

@@ -61,7 +61,7 @@ if(curstm .StartsWith ("#"))
 {
 // '%' is rejected in labels because "#%" names the blocks generated after call operators.
 if(curstm.Contains('%')) throw new InvalidLabelCharactersException(last, curstm, '%'); 
-TargetScript.sbs.Add(label,last);
+TargetScript.Blocks.Add(label,last);
 last.fname = full_fname; 
 if(was_jump)
 {
@@ -81,12 +81,12 @@ label = full_fname + curstm;
 else if(curstm != "" && !was_jump)
 { 
 var t = StmBase.FromString(last, curstm, StmParser_implementation______.SmartSplit(l,' ',-1));
-last.stms.Add(t); 
+last.Statements.Add(t); 
 // A call ends its block, and the code after it starts a new block whose label is "#%" plus a
 // running index, e.g. "file#%0". The call returns to that block.
 if(t is ICallOper)
 { 
-TargetScript.sbs.Add(label, last); 
+TargetScript.Blocks.Add(label, last); 
 last.fname = full_fname; 
 last.Seal(); 
 last = new StmBlock(TargetScript); 
@@ -100,8 +100,9 @@ else if(t is IJumpOper) was_jump = true;
 } 
 } 
 // The last block is always registered, even when it has no statements.
+last.fname = full_fname; 
 last.Seal(); 
-TargetScript.sbs.Add(label,last); 
+TargetScript.Blocks.Add(label,last); 
 } 
 #endregion
 }

@@ -1,0 +1,35 @@
+/*
+ * Runs a script the way the program's window does: main.sac is written to a new folder, loaded
+ * with new Script and run from the entry point ScriptFile.Start passes, its output caught.
+ */
+using System.Collections.Generic;
+using System.IO;
+using StmParser;
+
+namespace SAC.Tests
+{
+    static class ScriptRunner
+    {
+        /// <summary>
+        /// Writes the files (name, text) to a new folder and gives the path of its main.sac.
+        /// </summary>
+        public static string Write(params string[] files)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            for (var i = 0; i < files.Length; i += 2)
+                File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+            return dir + @"\main.sac";
+        }
+
+        public static List<string> Run(params string[] files)
+        {
+            var entry = Write(files);
+            var output = new List<string>();
+            var script = new Script(entry);
+            script.OutputHandler += output.Add;
+            script.Execute(entry);
+            return output;
+        }
+    }
+}
