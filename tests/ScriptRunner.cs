@@ -11,20 +11,23 @@ namespace SAC.Tests
     static class ScriptRunner
     {
         /// <summary>
-        /// Writes the files (name, text) to a new folder and gives the path of its main.sac.
+        /// Writes the files (name, text) to a new folder and gives the folder.
         /// </summary>
         public static string Write(params string[] files)
         {
             var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             for (var i = 0; i < files.Length; i += 2)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, files[i])));
                 File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-            return dir + @"\main.sac";
+            }
+            return dir;
         }
 
         public static List<string> Run(params string[] files)
         {
-            var entry = Write(files);
+            var entry = Write(files) + @"\main.sac";
             var output = new List<string>();
             var script = new Script(entry);
             script.OutputHandler += output.Add;
