@@ -8,6 +8,10 @@ namespace StmParser
     public class OperGetKey : OperKey
     {
         public string vname;
+        /// <summary>
+        /// The bit of GetKeyState that gives 1.
+        /// </summary>
+        protected byte mask = 0x80;
 
         public OperGetKey(StmBlock sb, string[] par) : base(sb, par, 3)
         {
@@ -15,6 +19,6 @@ namespace StmParser
         }
 
         public override Action<ExecutingContext> GetCalc() => KeyCode.GetCalc() + (ec =>
-            ec.SetVar(vname, (ScriptExecutor.ScriptExecutionForm.GetKeyState(GetKey()) & 0x80) != 0 ? 1.0 : 0.0));
+            ec.SetVar(vname, (ScriptExecutor.ScriptExecutionForm.GetKeyState(GetKey()) & mask) != 0 ? 1.0 : 0.0));
     }
 }
