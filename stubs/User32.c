@@ -59,17 +59,22 @@ static int held(char keys[32], KeySym sym)
     return kc && (keys[kc / 8] & (1 << (kc % 8)));
 }
 
-/* 0x80 while the key or mouse button is held; the low bit while Caps Lock or Num Lock is on. */
+/* 0x80 while the key or mouse button is held; the low bit while Caps Lock or Num Lock is on. A code
+   with no key asks nothing of the display, as the pause monitor polls all 256 codes. */
 unsigned char GetKeyState(unsigned char vk)
 {
     unsigned char res = 0;
+    int mouse = vk == 1 || vk == 2 || vk == 4;
     Window root, child;
     int rx, ry, wx, wy;
-    unsigned int mask;
+    unsigned int mask = 0;
     char keys[32];
+    if (!mouse && keysym(vk) == NoSymbol) return 0;
     pthread_mutex_lock(&lock);
-    if (display() && XQueryPointer(dpy, DefaultRootWindow(dpy), &root, &child, &rx, &ry, &wx, &wy, &mask)) {
-        if (vk == 1 || vk == 2 || vk == 4)
+    if (display()) {
+        if (mouse || vk == 20 || vk == 144)
+            XQueryPointer(dpy, DefaultRootWindow(dpy), &root, &child, &rx, &ry, &wx, &wy, &mask);
+        if (mouse)
             res = (mask & (vk == 1 ? Button1Mask : vk == 2 ? Button3Mask : Button2Mask)) ? 0x80 : 0;
         else {
             XQueryKeymap(dpy, keys);
