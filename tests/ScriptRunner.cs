@@ -16,7 +16,6 @@ namespace SAC.Tests
         public static string Write(params string[] files)
         {
             var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
             for (var i = 0; i < files.Length; i += 2)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, files[i])));

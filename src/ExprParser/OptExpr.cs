@@ -188,7 +188,6 @@ namespace ExprParser
         public override OptExprBase Openup()
         {
             base.Openup();
-            if (this is OptOPowExpr) return this;
             var pos = new List<OptExprBase>();
             var neg = new List<OptExprBase>();
             foreach (var c in Positive)
@@ -230,6 +229,15 @@ namespace ExprParser
     /// </summary>
     public class OptOPowExpr : OptOListExprBase, IOptPowExpr
     {
+        /// <summary>
+        /// A nested power is no term of its parent: only the sub-expressions open up.
+        /// </summary>
+        public override OptExprBase Openup()
+        {
+            MapChildren(c => c.Openup());
+            return this;
+        }
+
         protected override void Compute() =>
             res = Positive.Select(Num).Reverse().Aggregate((r, b) => Math.Pow(b, r));
     }
