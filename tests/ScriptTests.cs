@@ -20,6 +20,22 @@ namespace SAC.Tests
         }
 
         [Fact]
+        public void ReferencesClimbFoldersLoadEachFileOnceAndLinesStayWhole()
+        {
+            var dir = ScriptRunner.Write(
+                "main.sac", "!fref=sub\\lib.sac\nx=1 + 2\noutput x\ncall sub\\lib.sac\n",
+                "sub/lib.sac", "!fref=..\\main.sac,..\\out.sac\ncall ..\\out.sac\n",
+                "out.sac", "output \"out\"\n");
+            // The main file named by its full path; lib.sac names it again relative to its own folder.
+            var entry = System.IO.Path.Combine(dir, "main.sac");
+            var output = new System.Collections.Generic.List<string>();
+            var script = new Script(entry);
+            script.OutputHandler += output.Add;
+            script.Execute(entry);
+            Assert.Equal(new[] { "3", "out" }, output);
+        }
+
+        [Fact]
         public void CallReturnsAndHaltEndsTheRun()
         {
             var output = ScriptRunner.Run("main.sac",

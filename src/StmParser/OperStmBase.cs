@@ -44,7 +44,7 @@ namespace StmParser
         {
             var parts = label.Split(new char[] { '#' }, 2);
             var file = parts[0] == "" ? ParentBlock.fname :
-                new System.IO.FileInfo(Script.CombinePaths(System.IO.Path.GetDirectoryName(ParentBlock.fname) + @"\", parts[0])).FullName;
+                new System.IO.FileInfo(Script.CombinePaths(System.IO.Path.GetDirectoryName(ParentBlock.fname), parts[0])).FullName;
             if (!ParentScript.Blocks.TryGetValue(parts.Length > 1 ? file + "#" + parts[1] : file, out var res))
                 throw new LabelNotFoundException(ParentBlock, label);
             return res;

@@ -57,9 +57,8 @@ namespace StmParser
                 newBlocks.Clear();
                 foreach (var block in blocks)
                 {
-                    // Relative references are resolved against the folder of the block's own file,
-                    // with a trailing backslash.
-                    var dir = System.IO.Path.GetDirectoryName(block.fname) + @"\";
+                    // Relative references are resolved against the folder of the block's own file.
+                    var dir = System.IO.Path.GetDirectoryName(block.fname);
                     foreach (var fref in block.GetAllFRefs())
                     {
                         // Only literal references can be loaded now; any computed reference marks

@@ -36,9 +36,9 @@ public void LoadFile(StmBlock sb, string fname)
 {
 var holder_0 = sb; 
 var fname_0 = fname; 
-// A file already loaded is skipped, so mutual or repeated references load it only once.
-// LoadedFiles and TargetScript must be set before calling.
-if(!LoadedFiles.Add(fname_0)) return; 
+// A file already loaded, under any spelling of its full name, is skipped, so mutual or repeated
+// references load it only once. LoadedFiles and TargetScript must be set before calling.
+if(!LoadedFiles.Add(Path.GetFullPath(fname_0))) return; 
 var finfo = new FileInfo(fname_0); 
 if(!finfo.Exists) throw new RefFileNotFound(holder_0, finfo.FullName); 
 var full_fname = finfo.FullName; 
@@ -80,7 +80,7 @@ label = full_fname + curstm;
 } 
 else if(curstm != "" && !was_jump)
 { 
-var t = StmBase.FromString(last, curstm, StmParser_implementation______.SmartSplit(l,' ',-1));
+var t = StmBase.FromString(last, l, StmParser_implementation______.SmartSplit(l,' ',-1));
 last.Statements.Add(t); 
 // A call ends its block, and the code after it starts a new block whose label is "#%" plus a
 // running index, e.g. "file#%0". The call returns to that block.
