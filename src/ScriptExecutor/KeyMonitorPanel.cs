@@ -233,7 +233,9 @@ Initialize();
 		/// </summary>
 		public void AppendOutput(string s)
 		{ 
-		   Output.Text+= s + "\n"; 
+		   // The script's thread hands the line to the window's thread, which alone draws the box.
+		   if(Output.InvokeRequired) Output.Invoke(new Action<string>(AppendOutput), s); 
+		   else Output.Text+= s + "\n"; 
 		} 
         
         /// <summary>
