@@ -155,7 +155,8 @@ namespace ScriptExecutor
 				frm.Output.Font = new Font("Courier New",8); 
 				frm.Output.Multiline = true; 
 				// Sized to 80 by 30 character cells of the monospaced font, plus a margin of 10.
-				frm.Output.Bounds = new Rectangle(10,10,Ceil(frm.Config.OwnerForm.CreateGraphics().MeasureString(" ",frm.Output.Font).Width * 80),Ceil(frm.Config.OwnerForm.CreateGraphics().MeasureString(" ",frm.Output.Font).Height * 30)); 
+				using(var g = frm.Config.OwnerForm.CreateGraphics()) 
+				frm.Output.Bounds = new Rectangle(10,10,Ceil(g.MeasureString(" ",frm.Output.Font).Width * 80),Ceil(g.MeasureString(" ",frm.Output.Font).Height * 30)); 
 				frm.Runing = new CheckBox(); 
 				frm.Config.OwnerForm.Controls.Add(frm.Runing); 
 				frm.Runing.AutoSize = true; 

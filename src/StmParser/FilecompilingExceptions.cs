@@ -20,7 +20,8 @@ namespace StmParser
         public FileCompilingException(object Sender, string text, params KeyValuePair<string, object>[] d) :
             base($"Precompiling error in block {Sender}: " + text)
         {
-            this.Source = Source;
+            this.Sender = Sender as StmBlock;
+            foreach (var kv in d) ExtraInfo[kv.Key] = kv.Value;
         }
     }
 
