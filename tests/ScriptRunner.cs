@@ -24,9 +24,13 @@ namespace SAC.Tests
             return dir;
         }
 
-        public static List<string> Run(params string[] files)
+        public static List<string> Run(params string[] files) => RunFrom(Write(files) + @"\main.sac");
+
+        /// <summary>
+        /// Loads and runs the script whose main file is entry, and gives its output lines.
+        /// </summary>
+        public static List<string> RunFrom(string entry)
         {
-            var entry = Write(files) + @"\main.sac";
             var output = new List<string>();
             var script = new Script(entry);
             script.OutputHandler += output.Add;

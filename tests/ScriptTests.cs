@@ -27,12 +27,7 @@ namespace SAC.Tests
                 "sub/lib.sac", "!fref=..\\main.sac,..\\out.sac\ncall ..\\out.sac\n",
                 "out.sac", "output \"out\"\n");
             // The main file named by its full path; lib.sac names it again relative to its own folder.
-            var entry = System.IO.Path.Combine(dir, "main.sac");
-            var output = new System.Collections.Generic.List<string>();
-            var script = new Script(entry);
-            script.OutputHandler += output.Add;
-            script.Execute(entry);
-            Assert.Equal(new[] { "3", "out" }, output);
+            Assert.Equal(new[] { "3", "out" }, ScriptRunner.RunFrom(System.IO.Path.Combine(dir, "main.sac")));
         }
 
         [Fact]
