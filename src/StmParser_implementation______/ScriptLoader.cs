@@ -36,8 +36,8 @@ public void LoadFile(StmBlock sb, string fname)
 {
 var holder_0 = sb; 
 var fname_0 = fname; 
-// A file already loaded, under any spelling of its full name, is skipped, so mutual or repeated
-// references load it only once. LoadedFiles and TargetScript must be set before calling.
+// A file already loaded is skipped, however its path is written, so mutual or repeated references
+// load it only once. LoadedFiles and TargetScript must be set before calling.
 if(!LoadedFiles.Add(Path.GetFullPath(fname_0))) return; 
 var finfo = new FileInfo(fname_0); 
 if(!finfo.Exists) throw new RefFileNotFound(holder_0, finfo.FullName); 
