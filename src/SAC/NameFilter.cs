@@ -7,11 +7,10 @@ namespace SAC
 /// Matches items whose lower-cased name equals ExpectedName.
 /// </summary>
 public class NameFilter
-{//POJO class generation...
+{
 
 public String ExpectedName; 
 
-#region POJO_arbitrary 
         /// <summary>
         /// Initializes class' fields
         /// </summary>
@@ -20,7 +19,6 @@ public String ExpectedName;
         	if(ExpectedName==null) ExpectedName = ""; 
         } 
         
-#endregion
 /// <summary>
 /// Checks whether the script's name matches the expected name
 /// </summary>
@@ -40,15 +38,9 @@ public Boolean MatchesLib(Lib a)
 { 
 return a.name.ToLower() == ExpectedName; 
 } 
-/// <summary>
-/// POJO class generation
-/// </summary>
-/// <returns>Created instance of NameFilter</returns>
 public NameFilter() 
 { 
 InitializeFilter(); 
 } 
-#region ConstructorExtensions 
-#endregion
 }
 }

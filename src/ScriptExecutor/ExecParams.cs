@@ -6,7 +6,7 @@ namespace ScriptExecutor
 /// Execution options passed to the executor window.
 /// </summary>
 public struct ExecParams
-{//POJO class generation... 
+{
 public Boolean debug;
 /// <summary>
 /// Resets the debug flag

@@ -20,7 +20,7 @@ namespace ScriptExecutor
 /// Holds the window's controls and the logic for the pause keys.
 /// </summary>
 public class KeyMonitorPanel
-{//POJO class generation...
+{
 public EntryConfig Config; 
 
 public RichTextBox Output; 
@@ -36,22 +36,13 @@ public GetKeyState NGetKeyState;
 public List<byte> n_pause_keys; 
 
 public UpdateKeyList UpdateKeyList; 
-///!Initializes class' fields
-#region POJO_arbitrary
 public void Initialize()
 { 
 }
-#endregion
-/// <summary>
-/// POJO class generation
-/// </summary>
-/// <returns>Created instance of KeyMonitorPanel</returns>
 public KeyMonitorPanel()
 { 
 Initialize(); 
 }
-#region ConstructorExtensions 
-#endregion
 
 		/// <summary>
 		/// Runs the script on its own thread
@@ -245,7 +236,5 @@ Initialize();
 		{ 
 		   Runing.Checked=false; 
 		} 
-#region InheritedMethodsOverriding 
-#endregion
 } 
 }

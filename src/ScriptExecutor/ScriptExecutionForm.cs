@@ -19,7 +19,7 @@ namespace ScriptExecutor
 	/// it with a checkbox or a key combination.
 	/// </summary>
 	public class ScriptExecutionForm : Form
-	{//POJO class generation...
+	{
 		#region StaticMembersDeclaration
 		/// <summary>
 		/// Virtual-key codes that pause the script by default. 192 is shown as "~" in the key list.
@@ -47,10 +47,6 @@ namespace ScriptExecutor
 		internal List<byte> pause_keys; 
 		
 		internal Thread pause_thr; 
-		
-		#region StaticMembers
-		
-		#endregion
 		
 		/// <summary>
         /// Initializes class' fields
@@ -117,9 +113,6 @@ namespace ScriptExecutor
 			} 
 		} 
 
-		#region StaticMethodsDeclaration
-		
-		#endregion
 		protected internal Boolean IsNotLibSegment(System.String a)
 		{ 
 			var entry_point_file = a; 
@@ -224,11 +217,6 @@ namespace ScriptExecutor
 		{ 
 			InitializePauseKeys(); 
 		} 
-		#region ConstructorExtensions 
-		#endregion
-		
-		#region InheritedMethodsOverriding 
-		#endregion
 	}
 }
 namespace SAC
@@ -238,7 +226,7 @@ namespace SAC
 	/// A script folder, entered through the main.sac file inside it.
 	/// </summary>
 	public class ScriptFile
-	{//POJO class generation...
+	{
 		internal string path; 
 		
 		internal string name; 
@@ -280,15 +268,10 @@ namespace SAC
 		{ 
 			InitializeDefaults(); 
 		} 
-		#region ConstructorExtensions 
-		#endregion
-		
-		#region InheritedMethodsOverriding 
-		#endregion
 	}
 	
 	public class ConsoleLineClearer
-	{//POJO class generation...
+	{
 		public int CursorLine; 
 		
 		/// <summary>
@@ -314,10 +297,5 @@ namespace SAC
 		{ 
 			Initialize(); 
 		} 
-		#region ConstructorExtensions 
-		#endregion
-		
-		#region InheritedMethodsOverriding 
-		#endregion
 	}
 }

@@ -11,7 +11,7 @@ namespace StmParser
 /// Directive that lists further script files to load; every argument is taken as a file name.
 /// </summary>
 public class DrctFRef: DrctStmBase, IFileRefStm
-{//POJO class generation... 
+{
 public string[] FileNames; 
 /// <summary>
 /// Initializes class' fields
@@ -20,9 +20,8 @@ public void InitializeFileRefs()
 { 
 }
 /// <summary>
-/// POJO class creation support
+/// Takes the names of the referenced files
 /// </summary>
-/// <returns>Created instance of DrctFRef</returns>
 /// <param name="par">Array of operator's arguments</param> 
 public DrctFRef(string[] par) 
 { 
@@ -32,7 +31,6 @@ FileNames=par;
 /// <summary>
 /// Allows to create default-constructed DrctFRef
 /// </summary>
-/// <returns>A new instance of DrctFRef</returns>
 protected internal DrctFRef() 
 {InitializeFileRefs();} 
 

@@ -9,7 +9,7 @@ namespace StmParser
 /// Evaluates one value expression and passes its result to the script's output handler.
 /// </summary>
 public class OperOutput: OperStmBase
-{//POJO class generation... 
+{
 public InputSValue OutputValue; 
 /// <summary>
 /// Initializes class' fields
@@ -18,9 +18,8 @@ public void InitializeOutput()
 { 
 }
 /// <summary>
-/// POJO class creation support
+/// Builds the operator from its arguments
 /// </summary>
-/// <returns>Created instance of OperOutput</returns>
 /// <param name="sb">Holder of the instruction</param> 
 /// <param name="par">Array of operator's arguments</param> 
 /// <exception cref="InsufficientOperParamCount">When Count of params is less than minimal</exception> 
@@ -34,7 +33,6 @@ OutputValue = new DInputSValue(par[1], sb);
 /// <summary>
 /// Allows to create default-constructed OperOutput
 /// </summary>
-/// <returns>A new instance of OperOutput</returns>
 protected internal OperOutput() 
 {InitializeOutput();} 
 

@@ -10,7 +10,7 @@ namespace StmParser
 /// variable name; the first is not read here.
 /// </summary>
 public class OperRandom: OperStmBase
-{//POJO class generation... 
+{
 public string vname; 
 /// <summary>
 /// Initializes class' fields
@@ -20,9 +20,8 @@ public void InitializeVariable()
 	if((vname == null))vname = "";
 }
 /// <summary>
-/// POJO class creation support
+/// Builds the operator from its arguments
 /// </summary>
-/// <returns>Created instance of OperRandom</returns>
 /// <param name="sb">Holder of the instruction</param> 
 /// <param name="par">Array of operator's arguments</param> 
 /// <exception cref="InsufficientOperParamCount">When Count of params is less than minimal</exception> 
@@ -35,7 +34,6 @@ vname = par[1];
 /// <summary>
 /// Allows to create default-constructed OperRandom
 /// </summary>
-/// <returns>A new instance of OperRandom</returns>
 protected internal OperRandom() 
 {InitializeVariable();} 
 

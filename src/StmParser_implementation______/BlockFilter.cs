@@ -13,23 +13,15 @@ namespace StmParser_implementation______
 /// jump or call.
 /// </summary>
 public class BlockFilter
-{//POJO class generation... 
+{
 public HashSet<StmBlock> prev_njbs; 
-///!Initializes class' fields
-#region POJO_arbitrary
 public void InitializeFilter()
 { 
 }
-#endregion
-/// <summary>
-/// POJO class generation
-/// </summary>
-/// <returns>Created instance of BlockFilter</returns>
 public BlockFilter()
 { 
 InitializeFilter(); 
 }
-#region ConstructorExtensions 
 public bool IsPlainBlock(StmBlock sb)
       {
           var holder_0 = sb; 
@@ -37,6 +29,5 @@ public bool IsPlainBlock(StmBlock sb)
           // both sides.
           return !(prev_njbs.Contains(holder_0)|holder_0.Statements.LastOrDefault() is IJumpCallOper);
       }
-#endregion
 }
 }

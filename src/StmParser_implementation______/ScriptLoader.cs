@@ -14,24 +14,16 @@ namespace StmParser_implementation______
 /// the file's full path plus its label.
 /// </summary>
 public class ScriptLoader
-{//POJO class generation... 
+{
 public Script TargetScript; 
 public HashSet<string> LoadedFiles; 
-///!Initializes class' fields
-#region POJO_arbitrary
 public void InitializeLoader()
 { 
 }
-#endregion
-/// <summary>
-/// POJO class generation
-/// </summary>
-/// <returns>Created instance of ScriptLoader</returns>
 public ScriptLoader()
 { 
 InitializeLoader(); 
 }
-#region ConstructorExtensions 
 public void LoadFile(StmBlock sb, string fname) 
 {
 var holder_0 = sb; 
@@ -104,6 +96,5 @@ last.fname = full_fname;
 last.Seal(); 
 TargetScript.Blocks.Add(label,last); 
 } 
-#endregion
 }
 }
