@@ -115,10 +115,9 @@ namespace ScriptExecutor
 
 		protected internal Boolean IsNotLibSegment(System.String a)
 		{ 
-			var entry_point_file = a; 
 			// Comparison ignores case, so "LIB" and "Lib" also mark the start of the library
 			// segment.
-			return entry_point_file.ToLower() != "lib";
+			return a.ToLower() != "lib";
 		} 
 		/// <summary>
 		/// Builds the window, starts the script and pause threads, and then blocks in
@@ -251,7 +250,7 @@ namespace SAC
 			// Detaches the console, because the script runs in the window.
 			FreeConsole(); 
 			// The constructor blocks until the window closes, and the process halts after that.
-			var scf = new ScriptExecutor.ScriptExecutionForm($@"{path}\main.sac", new ScriptExecutor.ExecParams()); 
+			new ScriptExecutor.ScriptExecutionForm($@"{path}\main.sac", new ScriptExecutor.ExecParams()); 
 			Halt(); 
 		} 
 		internal ScriptFile(string fname) 

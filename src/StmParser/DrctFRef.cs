@@ -39,10 +39,7 @@ public IEnumerable<OptExprBase> GetRefs()
 { 
 // Each name becomes a string literal expression. The sequence is lazy, so it reflects FileNames at
 // the time it is enumerated.
-return FileNames.Select(a=> 
-{ 
-var fn=a;return new OptSLiteralExpr(fn) as OptExprBase;
-}); 
+return FileNames.Select(a=> new OptSLiteralExpr(a)); 
 } 
 }
 }

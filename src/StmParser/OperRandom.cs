@@ -40,9 +40,8 @@ protected internal OperRandom()
 /// <Inherit path="/doc/inherit/*"/> 
 public override Action<ExecutingContext> GetCalc()
 { 
-return a=> 
+return ec=> 
 { 
-var ec = a; 
 // The variable is written on every execution, so a jump back to this operator overwrites the
 // previous value.
 ec.SetVar(vname, PABCSystem.PABCSystem.Random()); 

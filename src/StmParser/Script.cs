@@ -112,8 +112,7 @@ namespace StmParser
 
         public bool EndsWithoutJump(StmBlock a)
         {
-            StmBlock b = a;
-            return !(b.Statements.LastOrDefault() is IJumpCallOper);
+            return !(a.Statements.LastOrDefault() is IJumpCallOper);
         }
         /// <summary>
         /// Repeatedly appends the statements of fall-through target blocks to the blocks that reach

@@ -24,10 +24,9 @@ InitializeFilter();
 }
 public bool IsPlainBlock(StmBlock sb)
       {
-          var holder_0 = sb; 
           // An empty block ends in no jump, so it is plain. The non-short-circuit '|' evaluates
           // both sides.
-          return !(prev_njbs.Contains(holder_0)|holder_0.Statements.LastOrDefault() is IJumpCallOper);
+          return !(prev_njbs.Contains(sb)|sb.Statements.LastOrDefault() is IJumpCallOper);
       }
 }
 }

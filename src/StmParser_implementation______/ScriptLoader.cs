@@ -26,13 +26,11 @@ InitializeLoader();
 }
 public void LoadFile(StmBlock sb, string fname) 
 {
-var holder_0 = sb; 
-var fname_0 = fname; 
 // A file already loaded is skipped, however its path is written, so mutual or repeated references
 // load it only once. LoadedFiles and TargetScript must be set before calling.
-if(!LoadedFiles.Add(Path.GetFullPath(fname_0))) return; 
-var finfo = new FileInfo(fname_0); 
-if(!finfo.Exists) throw new RefFileNotFound(holder_0, finfo.FullName); 
+if(!LoadedFiles.Add(Path.GetFullPath(fname))) return; 
+var finfo = new FileInfo(fname); 
+if(!finfo.Exists) throw new RefFileNotFound(sb, finfo.FullName); 
 var full_fname = finfo.FullName; 
 var fi = finfo.OpenRead(); 
 var sentcontent = new StreamReader(fi).ReadToEnd(); 
