@@ -16,11 +16,6 @@ namespace PABCSystem_implementation______
         public static string JoinIntoString<T>(IEnumerable<T> seq, string delimiter) => string.Join(delimiter, seq);
 
         /// <summary>
-        /// The items of seq join the set.
-        /// </summary>
-        public static void wb<T>(ref HashSet<T> set, IEnumerable<T> seq) => set.UnionWith(seq);
-
-        /// <summary>
         /// s with every occurrence of each of the strings removed.
         /// </summary>
         public static string Remove(string s, string[] strings)

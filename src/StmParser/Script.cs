@@ -137,7 +137,7 @@ namespace StmParser
                             block.Statements.AddRange(njb.Statements);
                     }
                 }
-                PABCSystem_implementation______.PABCSystem_implementation______.wb(ref filter.prev_njbs, uncombined_njbs);
+                filter.prev_njbs.UnionWith(uncombined_njbs);
                 uncombined_njbs = Blocks.Values.Where(filter.IsPlainBlock).ToList();
             }
         }
