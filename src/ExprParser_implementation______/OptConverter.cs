@@ -104,7 +104,7 @@ namespace ExprParser_implementation______
             var opt_e = GetOptExpr(e);
             var l_n_vars_names = new List<string>();
             var l_s_vars_names = new List<string>();
-            var o_vars_names = new List<string>();
+            var l_o_vars_names = new List<string>();
             // A name found in both global lists is treated as numeric because the numeric list is
             // checked first; a name in neither list goes to the object group.
             foreach (string var_name in opt_e.GetVarNames(null, null, null))
@@ -112,7 +112,7 @@ namespace ExprParser_implementation______
                 if (g_n_vars_names.Contains(var_name)) l_n_vars_names.Add(var_name);
                 else
                 if (g_s_vars_names.Contains(var_name)) l_s_vars_names.Add(var_name);
-                else o_vars_names.Add(var_name);
+                else l_o_vars_names.Add(var_name);
             }
 
             // Each value array has the same length as its name array, so index i in n_vars holds
@@ -120,17 +120,17 @@ namespace ExprParser_implementation______
             // null.
             var n_vars = PABCSystem.PABCSystem.ArrFill(l_n_vars_names.Count, 0.0);
             var s_vars = PABCSystem.PABCSystem.ArrFill(l_s_vars_names.Count, "");
-            var o_vars = PABCSystem.PABCSystem.ArrFill<object>(o_vars_names.Count, null);
+            var o_vars = PABCSystem.PABCSystem.ArrFill<object>(l_o_vars_names.Count, null);
 
             var n_vars_names = l_n_vars_names.ToArray();
             var s_vars_names = l_s_vars_names.ToArray();
-            var o_varsa_names = o_vars_names.ToArray();
+            var o_vars_names = l_o_vars_names.ToArray();
 
             // The optional conv rewrite runs before FixVarExprs, so it still sees unbound variable
             // nodes.
             if (conv != null)
                 opt_e = conv(opt_e as ExprParser.OptExprBase);
-            opt_e = opt_e.FixVarExprs(n_vars, s_vars, o_vars, n_vars_names, s_vars_names, o_varsa_names);
+            opt_e = opt_e.FixVarExprs(n_vars, s_vars, o_vars, n_vars_names, s_vars_names, o_vars_names);
 
             // The tree is optimized, opened up, then optimized again, so simplifications exposed
             // by Openup are also applied.
@@ -145,7 +145,7 @@ namespace ExprParser_implementation______
 
             res.n_vars_names = n_vars_names;
             res.s_vars_names = s_vars_names;
-            res.o_vars_names = o_varsa_names;
+            res.o_vars_names = o_vars_names;
             res.n_vars = n_vars;
             res.s_vars = s_vars;
             res.o_vars = o_vars;

@@ -172,37 +172,37 @@ Initialize();
 		   { 
 		       try 
 		       { 
-		           var pause_locker = new KeyPollState(); 
-		           pause_locker.Owner = this; 
-		           pause_locker.CurrentPressedKeys = new List<byte>(); 
-		           var holder = SeqGen(256, it=> (byte)it).Where(a=> (NGetKeyState(a) & 0x80)==0x80); 
+		           var poll_state = new KeyPollState(); 
+		           poll_state.Owner = this; 
+		           poll_state.CurrentPressedKeys = new List<byte>(); 
+		           var pressed_keys = SeqGen(256, it=> (byte)it).Where(a=> (NGetKeyState(a) & 0x80)==0x80); 
 		           // Waits until every pause key is held at the same time.
-		           while(Config.OwnerForm.pause_keys.Any(pause_locker.IsPauseKeyUp) && !Runing.Checked) 
+		           while(Config.OwnerForm.pause_keys.Any(poll_state.IsPauseKeyUp) && !Runing.Checked) 
 		           { 
 		               Sleep(1); 
-		               pause_locker.CurrentPressedKeys = holder.ToList(); 
+		               poll_state.CurrentPressedKeys = pressed_keys.ToList(); 
 		           } 
 		           // Then waits until every pause key is released, so a held combination triggers
 		           // only once.
-		           while(Config.OwnerForm.pause_keys.Any(pause_locker.IsPauseKeyDown) && !Runing.Checked) 
+		           while(Config.OwnerForm.pause_keys.Any(poll_state.IsPauseKeyDown) && !Runing.Checked) 
 		           { 
 		               Sleep(1); 
-		               pause_locker.CurrentPressedKeys = holder.ToList(); 
+		               poll_state.CurrentPressedKeys = pressed_keys.ToList(); 
 		           } 
 		           if(!Runing.Checked) 
 		           { 
 		               Config.OwnerForm.ScriptThread.Resume(); 
 		               Runing.Checked = true; 
 		           } 
-		           while(Config.OwnerForm.pause_keys.Any(pause_locker.IsResumeKeyUp) && Runing.Checked) 
+		           while(Config.OwnerForm.pause_keys.Any(poll_state.IsResumeKeyUp) && Runing.Checked) 
 		           { 
 		               Sleep(1); 
-		               pause_locker.CurrentPressedKeys = holder.ToList(); 
+		               poll_state.CurrentPressedKeys = pressed_keys.ToList(); 
 		           } 
-		           while(Config.OwnerForm.pause_keys.Any(pause_locker.IsResumeKeyDown) && Runing.Checked) 
+		           while(Config.OwnerForm.pause_keys.Any(poll_state.IsResumeKeyDown) && Runing.Checked) 
 		           { 
 		               Sleep(1); 
-		               pause_locker.CurrentPressedKeys = holder.ToList(); 
+		               poll_state.CurrentPressedKeys = pressed_keys.ToList(); 
 		           } 
 		           if(Runing.Checked) 
 		           { 

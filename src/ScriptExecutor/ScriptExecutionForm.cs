@@ -127,10 +127,10 @@ namespace ScriptExecutor
 		internal ScriptExecutionForm(string entry_point, ExecParams ep) 
 		{ 
 			InitializePauseKeys(); 
-			var seh = new EntryConfig(entry_point); 
-			seh.OwnerForm = this; 
+			var config = new EntryConfig(entry_point); 
+			config.OwnerForm = this; 
 			var frm = new KeyMonitorPanel(); 
-			frm.Config = seh; 
+			frm.Config = config; 
 			try 
 			{ 
 				// Only the file part of the entry point, before the first '#', is used to create

@@ -33,9 +33,9 @@ var finfo = new FileInfo(fname);
 if(!finfo.Exists) throw new RefFileNotFound(sb, finfo.FullName); 
 var full_fname = finfo.FullName; 
 var fi = finfo.OpenRead(); 
-var sentcontent = new StreamReader(fi).ReadToEnd(); 
+var content = new StreamReader(fi).ReadToEnd(); 
 // Carriage returns are removed so that CRLF and LF files split into the same lines.
-var lines = PABCSystem_implementation______.PABCSystem_implementation______.Remove(sentcontent, new string[]{"\r"}).Split('\n'); 
+var lines = PABCSystem_implementation______.PABCSystem_implementation______.Remove(content, new string[]{"\r"}).Split('\n'); 
 fi.Close(); 
 StmBlock last = new StmBlock(TargetScript); 
 var label = full_fname; 
