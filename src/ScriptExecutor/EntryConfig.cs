@@ -4,11 +4,6 @@ using PABCSystem;
 using static PABCSystem.PABCSystem;
 using StmParser;
 
-
-
-
-
-
 using static ExprParser.ExprParser;
 namespace ScriptExecutor 
 { 

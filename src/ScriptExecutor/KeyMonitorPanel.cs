@@ -8,11 +8,6 @@ using static PABCSystem.PABCSystem;
 using System.Runtime.InteropServices;
 using StmParser;
 
-
-
-
-
-
 using static ExprParser.ExprParser;
 namespace ScriptExecutor 
 { 

@@ -6,11 +6,6 @@ using PABCSystem;
 using static PABCSystem.PABCSystem;
 using StmParser;
 
-
-
-
-
-
 using static ExprParser.ExprParser;
 namespace ScriptExecutor 
 { 

@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Runtime.InteropServices; 
 using StmParser;
 
-
 using static ExprParser.ExprParser;
 namespace ScriptExecutor
 {

@@ -20,7 +20,6 @@ namespace StmParser
             Expression = ExprParser.OptExprWrapper.FromExpr(ExprParser.Expr.FromString(par[1]), sb.NumVarNames, sb.StrVarNames, null);
         }
 
-
         /// <summary>
         /// The result type decides where SetVar stores the value, using the run's current
         /// variables.

@@ -44,7 +44,6 @@ namespace StmParser
         }
     }
 
-
     /// <summary>
     /// A fixed string value given at construction.
     /// </summary>
