@@ -34,7 +34,7 @@ FileNames=par;
 protected internal DrctFRef() 
 {InitializeFileRefs();} 
 
-/// <Inherit path="/doc/inherit/*"/> 
+/// <inheritdoc/> 
 public IEnumerable<OptExprBase> GetRefs()
 { 
 // Each name becomes a string literal expression. The sequence is lazy, so it reflects FileNames at

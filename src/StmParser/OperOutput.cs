@@ -47,7 +47,7 @@ var so = ec.ParentScript.OutputHandler;
 if(so != null) so(OutputValue.res);
 }
 
-/// <Inherit path="/doc/inherit/*"/> 
+/// <inheritdoc/> 
 public override Action<ExecutingContext> GetCalc()
 { 
 // Delegate order matters: the value is computed first, then Calc reads its result.

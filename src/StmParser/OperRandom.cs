@@ -37,7 +37,7 @@ vname = par[1];
 protected internal OperRandom() 
 {InitializeVariable();} 
 
-/// <Inherit path="/doc/inherit/*"/> 
+/// <inheritdoc/> 
 public override Action<ExecutingContext> GetCalc()
 { 
 return ec=> 
