@@ -123,7 +123,7 @@ namespace StmParser
             var filter = new StmParser_implementation______.BlockFilter();
             // The first round starts from every block whose last statement is not a jump or call;
             // an empty block ends in no jump.
-            var uncombined_njbs = Blocks.Values.Where(a => !(a.Statements.LastOrDefault() is IJumpCallOper)).ToList();
+            var uncombined_njbs = Blocks.Values.Where(EndsWithoutJump).ToList();
             filter.prev_njbs = new HashSet<StmBlock>();
             while (uncombined_njbs.Count > 0)
             {
@@ -133,7 +133,7 @@ namespace StmParser
                     {
                         // Only a block that ends without a jump or call and whose next is njb gets
                         // njb's statements appended.
-                        if (!(block.Statements.LastOrDefault() is IJumpCallOper) && block.next == njb)
+                        if (EndsWithoutJump(block) && block.next == njb)
                             block.Statements.AddRange(njb.Statements);
                     }
                 }
